@@ -1,0 +1,7 @@
+namespace App.Framework
+{
+	internal interface IRefreshable
+	{
+		void Update();
+	}
+}
