@@ -22,7 +22,7 @@ namespace IxriDor.Win.Datos
             Category = category;
             User = user;
 
-            this._logLevelText = level;
+            this._logLevelText = Level = level;
             
             // Matching ignores case, so "ERROR" and "Error" both map to Error; any other text
             // gives Unknown and is still kept as given.

@@ -46,6 +46,7 @@ namespace IxriDor.Win.Datos
         /// <param name="configuration">Configuration to access organization</param>
         public void PublishSolution(CrmServiceClient configuration)
         {
+            new SolutionData().PublishAll(configuration);
         }
 
         /// <summary>
