@@ -1,0 +1,3 @@
+function onLoad(executionContext) {
+    executionContext.getFormContext().ui.setFormNotification("Loaded", "INFO", "load");
+}
