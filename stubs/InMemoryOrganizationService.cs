@@ -27,9 +27,8 @@ namespace Stubs
         public Guid Create(Entity entity)
         {
             Guid id = entity.Id == Guid.Empty ? Guid.NewGuid() : entity.Id;
-            Entity record = new Entity(entity.LogicalName) { Id = id };
-            foreach (var attribute in entity.Attributes)
-                record[attribute.Key] = attribute.Value;
+            Entity record = Copy(entity, new Entity(entity.LogicalName), new ColumnSet(true));
+            record.Id = id;
             record[entity.LogicalName + "id"] = id;
             _records[id] = record;
             return id;
