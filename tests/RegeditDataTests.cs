@@ -16,6 +16,7 @@ namespace IxriDor.Win.Tests
         {
             // The key exists where the server is installed.
             Registry.LocalMachine.CreateSubKey(Key).Dispose();
+            int refresh = RegeditData.GetValueInteger("TraceRefresh", Key);
 
             new RegeditData().ChangeRegedit(new RegeditObject { TraceCategories = "*:Verbose", TraceDirectory = "/tmp/traces", TraceEnabled = true });
 
@@ -24,6 +25,8 @@ namespace IxriDor.Win.Tests
             Assert.True(RegeditData.GetValueOption("TraceCallStack", Key));
             Assert.True(RegeditData.GetValueOption("TraceEnabled", Key));
             Assert.Equal(10, RegeditData.GetValueInteger("TraceFileSizeLimit", Key));
+            // The server rereads the settings when the refresh counter changes.
+            Assert.Equal(refresh + 1, RegeditData.GetValueInteger("TraceRefresh", Key));
 
             new RegeditData().ChangeRegedit(new RegeditObject { TraceCategories = "", TraceDirectory = "/tmp/traces" });
 

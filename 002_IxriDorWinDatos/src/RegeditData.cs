@@ -21,9 +21,9 @@ namespace IxriDor.Win.Datos
             ChangeOptionReg("Software\\Microsoft\\MSCRM", "TraceCallStack", true);
             ChangeOptionReg("Software\\Microsoft\\MSCRM", "TraceEnabled", objectRegedit.TraceEnabled);
             ChangeIntegerReg("Software\\Microsoft\\MSCRM", "TraceFileSizeLimit", 10);
-            // TraceRefresh is read and written back unchanged; when it is absent or 0 the write
-            // step removes the value.
-            ChangeIntegerReg("Software\\Microsoft\\MSCRM", "TraceRefresh", RegeditData.GetValueInteger("TraceRefresh", "Software\\Microsoft\\MSCRM"));
+            // TraceRefresh is read and written back one higher, so the server notices the new
+            // settings.
+            ChangeIntegerReg("Software\\Microsoft\\MSCRM", "TraceRefresh", RegeditData.GetValueInteger("TraceRefresh", "Software\\Microsoft\\MSCRM") + 1);
         }
 
         /// <summary>
