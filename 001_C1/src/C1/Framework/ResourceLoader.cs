@@ -21,7 +21,7 @@ namespace C1.Framework
 		/// Keyed by assembly full name, case-insensitively. Each entry is filled once and never
 		/// refreshed or cleared, so images stay loaded for the life of the process.
 		/// </summary>
-		private static IDictionary _images = new Hashtable(StringComparer.InvariantCultureIgnoreCase);
+		private static IDictionary _images = Hashtable.Synchronized(new Hashtable(StringComparer.InvariantCultureIgnoreCase));
 		#endregion
 
 		#region ** Get Image Dictionary From Assembly - GetImages
@@ -53,8 +53,8 @@ namespace C1.Framework
 
 			// Get an image dictionary from cached dictionaries.
 			IDictionary res = (IDictionary)_images[a.FullName];
-			// A null entry means this assembly has not been scanned yet. There is no lock, so two
-			// threads may both build a dictionary and the later one wins.
+			// A null entry means this assembly has not been scanned yet. The cache is synchronized,
+			// but two threads may both build a dictionary and the later one wins.
 			if (res == null)
 			{
 				// Create an image dictionary.
@@ -73,7 +73,7 @@ namespace C1.Framework
 							// A stream that cannot be read as a resource table is skipped through
 							// the empty catch. The images found before the failure stay in the
 							// dictionary.
-							ResourceReader rr = new ResourceReader(a.GetManifestResourceStream(resName));
+							using (ResourceReader rr = new ResourceReader(a.GetManifestResourceStream(resName)))
 							foreach (DictionaryEntry item in rr)
 							{
 								if (item.Value is Image)
@@ -234,10 +234,9 @@ namespace C1.Framework
 		{
 			// An invalid base-64 string throws FormatException.
 			byte[] uue = Convert.FromBase64String(data);
-			using (MemoryStream zip = new MemoryStream(uue))
-			{
-				return Image.FromStream(zip);
-			}
+			// The stream stays open for as long as the image uses it.
+			MemoryStream zip = new MemoryStream(uue);
+			return Image.FromStream(zip);
 		}
 
 		#endregion
