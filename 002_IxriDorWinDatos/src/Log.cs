@@ -75,7 +75,7 @@ namespace IxriDor.Win.Datos
                     else if (part.StartsWith("Level:")) objLog.Level = part.Substring(6).Trim();
                     else if (part.StartsWith("Organization:")) objLog.Organization = part.Substring(13);
                     else if (part.StartsWith("ReqId:")) objLog.ReqId = part.Substring(6);
-                    else objLog.Method = ((logMethod.Length == 0) ? part : logMethod + part);
+                    else objLog.Method = logMethod = ((logMethod.Length == 0) ? part : logMethod + part);
                 }
             }
         }

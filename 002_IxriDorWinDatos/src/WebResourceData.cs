@@ -32,9 +32,9 @@ namespace IxriDor.Win.Datos
                     }
                     catch (System.Web.Services.Protocols.SoapException soapex)
                     {
-                        // Only the inner exception is rethrown, so the SOAP wrapper and its stack
-                        // trace are lost to the caller.
-                        throw soapex.InnerException;
+                        // The inner exception is rethrown when there is one, so the SOAP wrapper and
+                        // its stack trace are lost to the caller.
+                        throw soapex.InnerException ?? soapex;
                     }
                 }               
             }
