@@ -233,10 +233,10 @@ namespace C1.Framework
 		public static Image DecodeImage(string data)
 		{
 			// An invalid base-64 string throws FormatException.
-			byte[] uue = Convert.FromBase64String(data);
+			byte[] bytes = Convert.FromBase64String(data);
 			// The stream stays open for as long as the image uses it.
-			MemoryStream zip = new MemoryStream(uue);
-			return Image.FromStream(zip);
+			MemoryStream stream = new MemoryStream(bytes);
+			return Image.FromStream(stream);
 		}
 
 		#endregion

@@ -84,14 +84,14 @@ namespace IxriDor.Win.Datos
             {
                 // A missing key throws NullReferenceException here, unlike the integer reader that
                 // returns 0.
-                object dateString = optionsKey.GetValue(optionName, null);
+                object value = optionsKey.GetValue(optionName, null);
 
-                if (null == dateString)
+                if (null == value)
                     return null;
 
-                string[] dates = dateString as string[];
+                string[] values = value as string[];
                 // For a multi-string value only its first entry is returned.
-                return dates != null ? dates[0] : dateString.ToString();
+                return values != null ? values[0] : value.ToString();
             }
         }
 

@@ -24,13 +24,13 @@ namespace IxriDor.Win.Datos
 
             foreach (string item in configurations)
             {
-                XFile business = new XFile();
+                XFile file = new XFile();
                 FileInfo configurationFile = new FileInfo(item);
                 // The name shown is the file name without extension, so two files differing only
                 // by extension appear with the same name.
-                business.Name = Path.GetFileNameWithoutExtension(configurationFile.FullName);
-                business.FullPath = configurationFile.FullName;
-                files.Add(business);
+                file.Name = Path.GetFileNameWithoutExtension(configurationFile.FullName);
+                file.FullPath = configurationFile.FullName;
+                files.Add(file);
             }
 
             return files;

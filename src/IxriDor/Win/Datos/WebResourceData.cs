@@ -16,19 +16,19 @@ namespace IxriDor.Win.Datos
                 // unchanged on the server too.
                 if (!string.IsNullOrEmpty(webResourceObject.Path))
                 {
-                    var _webresource = new Entity("webresource");
+                    var webResource = new Entity("webresource");
 
-                    _webresource["displayname"] = webResourceObject.DisplayName;
-                    _webresource["description"] = webResourceObject.DisplayName;
-                    _webresource["content"] = getEncodedFileContents(webResourceObject.Path);
+                    webResource["displayname"] = webResourceObject.DisplayName;
+                    webResource["description"] = webResourceObject.DisplayName;
+                    webResource["content"] = getEncodedFileContents(webResourceObject.Path);
                     // Type 3 is written on every update whatever the file holds, so the stored
                     // type follows this constant and not the file extension.
-                    _webresource["webresourcetype"] = new OptionSetValue(3);
-                    _webresource["webresourceid"] = webResourceObject.WebResourceId;
+                    webResource["webresourcetype"] = new OptionSetValue(3);
+                    webResource["webresourceid"] = webResourceObject.WebResourceId;
 
                     try
                     {
-                        context.Update(_webresource);
+                        context.Update(webResource);
                     }
                     catch (System.Web.Services.Protocols.SoapException soapex)
                     {
@@ -59,12 +59,12 @@ namespace IxriDor.Win.Datos
             FileStream fileStream = new FileStream(pathToFile, FileMode.Open, FileAccess.Read);
             // The whole file is read into one buffer; the cast on the next line limits it to files
             // under 2 GB.
-            var binaryReader = new byte[fileStream.Length];
-            fileStream.Read(binaryReader, 0, (int)fileStream.Length);
+            var binaryData = new byte[fileStream.Length];
+            fileStream.Read(binaryData, 0, (int)fileStream.Length);
             fileStream.Close();
             // Base64 grows the content by a third, so a 3 KB file is sent as 4 KB of text.
-            return Convert.ToBase64String(binaryReader,
-                0, binaryReader.Length);
+            return Convert.ToBase64String(binaryData,
+                0, binaryData.Length);
         }
     }
 }
