@@ -2,10 +2,10 @@ namespace App.Framework
 {
 	internal class CloneableComponent : ComponentBase
 	{
-		private Template _value;
+		private Template _template;
 
 		public CloneableComponent(OwnerContext parent, string name)
-			: base(parent, new object[1] {name })
+			: base(parent, new object[] { name })
 		{
 		}
 
@@ -15,18 +15,18 @@ namespace App.Framework
 		}
 
 		public CloneableComponent()
-			: this(null, (string)null)
+			: this(null, null)
 		{
 		}
 
 		public Template GetTemplate()
 		{
-			return _value;
+			return _template;
 		}
 
 		public void SetTemplate(Template value)
 		{
-			_value = value;
+			_template = value;
 			Update();
 		}
 
